@@ -13,7 +13,7 @@ namespace SMS_Utility
 
         // Device Spec
         public static int iRS232_Max = 1;
-        public static int iPhoneGroup_Max = 32;
+        public static int iPhoneGroup_Max = 16;
         public static int iAlarmChannel_Max = 128;
         //======
 

@@ -40,6 +40,14 @@ namespace SMS_Utility
         {
             strLanguage = strLanguageCode = Properties.Settings.Default.DefaultLang;
             InitializeComponent();
+            tvwSysPars.Nodes[0].Nodes.Add("System", clsPartsInfo.TreeName_SYSTEM);
+            tvwSysPars.Nodes[0].Nodes.Add("COM1", clsPartsInfo.TreeName_COM1);
+            tvwSysPars.Nodes[0].Nodes.Add("PBook", clsPartsInfo.TreeName_PBOOK);
+            TreeNode nodeAlarm = tvwSysPars.Nodes[0].Nodes.Add("AlarmSms", clsPartsInfo.TreeName_ALARMMSG);
+            for (int i = 0; i < clsPartsInfo.iAlarmChannel_Max; i++)
+            {
+                nodeAlarm.Nodes.Add("Channel" + i.ToString("000"), "Channel" + i.ToString("000"));
+            }
             rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
             this.Text = UtilityVersion;
         }
@@ -376,7 +384,7 @@ namespace SMS_Utility
             }
         }
 
-        private Boolean Mdev_WritetoDO(UInt16 bAddr, String strState)
+        public Boolean Mdev_WritetoDO(UInt16 bAddr, String strState)
         {
             clsMData tmpMdevData = new clsMData();
             tmpMdevData.maddr = GetMdevAddress();
@@ -406,7 +414,7 @@ namespace SMS_Utility
             tmpMdevData.maddr = GetMdevAddress();
             tmpMdevData.fcode = 16;
             int i;
-            int iIfLevelTrigger = (ParsInfo.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 4) == "Level Trigger") ? 0 : 1;
+            int iIfLevelTrigger = (ParsInfo.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 3) == "Level Trigger") ? 0 : 1;
             switch (iIfLevelTrigger)
             {
                 case 0:
@@ -721,7 +729,7 @@ namespace SMS_Utility
                 /****************************
                     Item in Alarm Message must be "0" in level trigger. 
                 ****************************/
-                int iIfLevelTrigger = (ParsInfo.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 4) == "Level Trigger") ? 0 : 1;
+                int iIfLevelTrigger = (ParsInfo.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 1, 3) == "Level Trigger") ? 0 : 1;
                 switch (iIfLevelTrigger)
                 {
                     case 0: 
@@ -729,7 +737,7 @@ namespace SMS_Utility
                         ParsInfo.SetGridData(clsPartsInfo.TreeName_ALARMMSG, SelectedNode_Index, 3, 5, "0");
                         break;
                     case 1:
-                        if (ParsInfo.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 3, 4) == "1" && ModuleName != 5)
+                        if (ParsInfo.GetGridData(clsPartsInfo.TreeName_SYSTEM, 0, 3, 3) == "1" && ModuleName != 5)
                         { 
                             ParsInfo.SetGridData(clsPartsInfo.TreeName_ALARMMSG, SelectedNode_Index, 3, 5, "1");
                         }
