@@ -40,6 +40,8 @@ namespace SMS_Utility
         {
             strLanguage = strLanguageCode = Properties.Settings.Default.DefaultLang;
             InitializeComponent();
+            // Mono keeps a read-only column over its cells' own ReadOnly; AfterSelect sets each cell's.
+            Value.ReadOnly = false;
             tvwSysPars.Nodes[0].Nodes.Add("System", clsPartsInfo.TreeName_SYSTEM);
             tvwSysPars.Nodes[0].Nodes.Add("COM1", clsPartsInfo.TreeName_COM1);
             tvwSysPars.Nodes[0].Nodes.Add("PBook", clsPartsInfo.TreeName_PBOOK);

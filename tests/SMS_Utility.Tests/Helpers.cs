@@ -80,6 +80,7 @@ namespace SMS_Utility.Tests
         public readonly List<string> Messages = new List<string>();
         public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public string FileName;
+        public FileDialog FileDialog;
         public Action<Form> OnDialog = f => { };
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         private readonly HashSet<Form> seen = new HashSet<Form>();
@@ -99,6 +100,7 @@ namespace SMS_Utility.Tests
 
         private void Answer(object sender, EventArgs e)
         {
+            seen.RemoveWhere(f => !f.Visible);
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || !f.Visible || seen.Contains(f)) continue;
@@ -106,13 +108,12 @@ namespace SMS_Utility.Tests
                 if (type.EndsWith("MessageBoxForm"))
                 {
                     seen.Add(f);
-                    Messages.Add((string)Field(f, "msgbox_text"));
+                    Messages.Add((string)Field(f, "msgbox_text")); Console.WriteLine("MSG: " + Messages.Last());
                     f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                 }
                 else if (type.EndsWith("DialogForm"))
                 {
-                    seen.Add(f);
-                    FileDialog dialog = Main.GetType().GetField("ofdOpenPrj", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main) as FileDialog;
+                    FileDialog dialog = FileDialog ?? Get<FileDialog>("ofdOpenPrj");
                     ((ComboBox)Field(dialog, "fileNameComboBox")).Text = FileName;
                     ((Button)Field(dialog, FileName == null ? "cancelButton" : "openSaveButton")).PerformClick();
                 }
@@ -133,6 +134,11 @@ namespace SMS_Utility.Tests
                 if (fi != null) return fi.GetValue(o);
             }
             throw new MissingFieldException(name);
+        }
+
+        public static void Click(Form f, string button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field(f, button), new object[] { EventArgs.Empty });
         }
 
         public object Call(string name, params object[] args)
