@@ -38,9 +38,9 @@ namespace SMS_Utility
                     // 100 passes of 1800 ms give 180,000 ms, about three minutes; the timing is
                     // fixed and does not follow the write itself.
                     Thread.Sleep(1800);
-                    if (IsDisposed)
+                    if (!SdProgressBar.IsHandleCreated)
                     {
-                        return; // closed before the end: no control is left to update
+                        return; // closed before the end: no window is left to update
                     }
 
                     // Controls must be changed on the UI thread; Invoke waits, so the captured

@@ -122,7 +122,7 @@ namespace SMS_Utility.Tests
                 Assert.IsType<frmSDprogress>(sd);
                 Assert.Equal(11, device.Output.Split('\n').Count(l => l.StartsWith("Parameters stored")));
 
-                typeof(clsPartsInfo).TypeInitializer.Invoke(null, null);
+                Ui.ResetTables();
                 MainTests.Node(ui, "PBook").Nodes.Clear();
                 ui.Call("tspUpload_Click");
                 Assert.Equal("Upload succeeded.", ui.Messages.Last());

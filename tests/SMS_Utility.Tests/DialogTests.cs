@@ -112,7 +112,7 @@ namespace SMS_Utility.Tests
                 ui.Connect();
                 ui.Call("engineerToolStripMenuItem_Click");
                 ui.Call("tspDownload_Click");
-                typeof(clsPartsInfo).TypeInitializer.Invoke(null, null);
+                Ui.ResetTables();
                 ui.Call("tspUpload_Click");
                 Assert.Equal("Upload succeeded.", ui.Messages.Last());
                 TreeNode pbook = MainTests.Node(ui, "PBook");

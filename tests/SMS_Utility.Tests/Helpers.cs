@@ -35,6 +35,7 @@ namespace SMS_Utility.Tests
 
         public Device(string options = "", bool withStandIn = true)
         {
+            File.Delete(Port);
             socat = Start("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + End);
             while (!File.Exists(Port) || !File.Exists(End)) Thread.Sleep(50);
             if (!withStandIn) return;
@@ -87,7 +88,7 @@ namespace SMS_Utility.Tests
 
         public Ui()
         {
-            typeof(clsPartsInfo).TypeInitializer.Invoke(null, null);
+            ResetTables();
             frmMain.Current_Modbus_Address = 1;
             frmMain.ModuleName = 0;
             Main = new frmMain();
@@ -108,7 +109,7 @@ namespace SMS_Utility.Tests
                 if (type.EndsWith("MessageBoxForm"))
                 {
                     seen.Add(f);
-                    Messages.Add((string)Field(f, "msgbox_text")); Console.WriteLine("MSG: " + Messages.Last());
+                    Messages.Add((string)Field(f, "msgbox_text"));
                     f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                 }
                 else if (type.EndsWith("DialogForm"))
@@ -120,10 +121,16 @@ namespace SMS_Utility.Tests
                 else if (f != Main)
                 {
                     seen.Add(f);
-                    OnDialog(f);
-                    f.Close();
+                    f.BeginInvoke((MethodInvoker)(() => { OnDialog(f); f.Close(); }));
                 }
             }
+        }
+
+        /// <summary>Puts clsPartsInfo's static tables back as a new start of the program has them.</summary>
+        public static void ResetTables()
+        {
+            typeof(clsPartsInfo).TypeInitializer.Invoke(null, null);
+            new clsPartsInfo();
         }
 
         public static object Field(object o, string name)
