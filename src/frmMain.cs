@@ -934,7 +934,7 @@ namespace SMS_Utility
                 dgvParsTable[e.ColumnIndex, e.RowIndex].Selected = true;
                 if (e.RowIndex == clsPartsInfo.pGroupInAlarmMsg_row)
                 {
-                    if (dgvParsTable[e.ColumnIndex, e.RowIndex].Value.ToString() == "True")
+                    if (dgvParsTable[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString() == "True")
                     {
                         for (i = clsPartsInfo.pGroupInAlarmMsg_row + 1; i < dgvParsTable.Rows.Count; i++)
                         {
@@ -953,7 +953,7 @@ namespace SMS_Utility
                 }
                 else
                 {
-                    if (dgvParsTable[e.ColumnIndex, e.RowIndex].Value.ToString() == "False")
+                    if (dgvParsTable[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString() == "False")
                     {
                         dgvParsTable[e.ColumnIndex, clsPartsInfo.pGroupInAlarmMsg_row].Value = false;
                         ParsInfo.SetGridData(clsPartsInfo.TreeName_ALARMMSG, tvwSysPars.SelectedNode.Index, 1, clsPartsInfo.pGroupInAlarmMsg_row, "False");

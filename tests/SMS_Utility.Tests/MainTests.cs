@@ -108,7 +108,9 @@ namespace SMS_Utility.Tests
 
                 DataGridView grid = Select(ui, Node(ui, "Channel004"));
                 Assert.Equal(new object[] { "All Groups", "group0", "Nightx" }, grid.Rows.Cast<DataGridViewRow>().Skip(6).Select(r => r.Cells[0].Value));
-                grid[1, 6].Value = true;
+                grid.CurrentCell = grid[1, 6];
+                grid.BeginEdit(true);
+                ((IDataGridViewEditingCell)grid[1, 6]).EditingCellFormattedValue = true;
                 ui.Call("dgvParsTable_CellMouseUp", null, new DataGridViewCellMouseEventArgs(1, 6, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 Assert.Equal(new object[] { true, true }, new[] { grid[1, 7].Value, grid[1, 8].Value });
 
