@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")"
 ./build.sh >/dev/null
 dotnet build -nologo -v q tests/SMS_Utility.Tests/SMS_Utility.Tests.csproj >/dev/null
-runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 set +e
 LD_PRELOAD="$PWD/stubs/ptyshim.so" xvfb-run -a -s "-screen 0 1280x1024x24" \
     mono "$runner" tests/SMS_Utility.Tests/bin/Debug/net48/SMS_Utility.Tests.dll -noshadow -parallel none "$@" | tee /tmp/sms-tests.log
