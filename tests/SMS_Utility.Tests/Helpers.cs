@@ -79,7 +79,6 @@ namespace SMS_Utility.Tests
     {
         public readonly frmMain Main;
         public readonly List<string> Messages = new List<string>();
-        public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public string FileName;
         public FileDialog FileDialog;
         public Action<Form> OnDialog = f => { };
@@ -110,7 +109,7 @@ namespace SMS_Utility.Tests
                 {
                     seen.Add(f);
                     Messages.Add((string)Field(f, "msgbox_text"));
-                    f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+                    f.DialogResult = DialogResult.OK;
                 }
                 else if (type.EndsWith("DialogForm"))
                 {
@@ -161,7 +160,6 @@ namespace SMS_Utility.Tests
 
         public void Connect()
         {
-            Get<ToolStripComboBox>("tsp_cobCOM").Items.Clear();
             Call("PortSort", Get<ToolStripComboBox>("tsp_cobCOM"));
             Get<ToolStripComboBox>("tsp_cobCOM").SelectedItem = Device.Port;
             Call("tspConnect_Click");
