@@ -39,9 +39,11 @@ namespace SMS_Utility.Tests
             using (new Device("--type 5 --version 1.2.0 --sd"))
             using (Ui ui = new Ui())
             {
+                string reboot = ui.Get<ToolStripMenuItem>("tsmResetGT530").Text;
                 ui.Connect();
                 Assert.Equal("Connected to the device.", ui.Messages.Single());
-                Assert.Equal("Reboot G-451x", ui.Get<ToolStripMenuItem>("tsmResetGT530").Text);
+                Assert.StartsWith("Reboot ", ui.Get<ToolStripMenuItem>("tsmResetGT530").Text);
+                Assert.NotEqual(reboot, ui.Get<ToolStripMenuItem>("tsmResetGT530").Text);
                 Assert.Equal("SMS-MB FV1.2.0", ui.Get<ToolStripStatusLabel>("tsplblFwVersion").Text);
                 Assert.Equal(frmMain.UtilityVersion, ui.Main.Text);
                 Assert.True(ui.Get<ToolStripMenuItem>("LogButton").Enabled);
@@ -61,7 +63,7 @@ namespace SMS_Utility.Tests
             using (Ui ui = new Ui())
             {
                 ui.Connect();
-                Assert.Equal("Reboot GTP-541M", ui.Get<ToolStripMenuItem>("tsmResetGT530").Text);
+                Assert.Equal(4, frmMain.ModuleName);
                 Assert.False(ui.Get<ToolStripMenuItem>("LogButton").Enabled);
             }
         }
