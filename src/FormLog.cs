@@ -2,8 +2,6 @@ namespace SMS_Utility
 {
     using System;
     using System.Drawing;
-    using System.Reflection;
-    using System.Resources;
     using System.Text;
     using System.Windows.Forms;
 
@@ -17,7 +15,6 @@ namespace SMS_Utility
         private Button btnLogRead;
         private clsModbus MdevCmd = new clsModbus(frmMain.Current_Modbus_Address);
         private frmMain MFrm;
-        private ResourceManager rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
 
         public FormLog(frmMain Mf)
         {
@@ -50,9 +47,7 @@ namespace SMS_Utility
             }
             if (!flag)
             {
-                string text = this.rm.GetString("strNotConnectToDevice");
-                this.MFrm.setlblCmdStatus("error", text);
-                MessageBox.Show(text);
+                this.MFrm.ShowNotConnected();
                 base.Close();
                 return;
             }

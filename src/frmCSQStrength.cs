@@ -2,8 +2,6 @@ namespace SMS_Utility
 {
     using System;
     using System.Drawing;
-    using System.Reflection;
-    using System.Resources;
     using System.Windows.Forms;
 
     /// <summary>
@@ -16,7 +14,6 @@ namespace SMS_Utility
         private Button btnCSQRead;
         private clsModbus MdevCmd = new clsModbus(frmMain.Current_Modbus_Address);
         private frmMain MFrm;
-        private ResourceManager rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
 
         public frmCSQStrength(frmMain Mf)
         {
@@ -29,9 +26,7 @@ namespace SMS_Utility
             clsMData MData;
             if (!this.MdevCmd.Mdev_ReadAI(frmMain.Current_Modbus_Address, 28, 1, out MData))
             {
-                string text = this.rm.GetString("strNotConnectToDevice");
-                this.MFrm.setlblCmdStatus("error", text);
-                MessageBox.Show(text);
+                this.MFrm.ShowNotConnected();
                 base.Close();
                 return;
             }

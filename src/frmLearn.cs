@@ -2,8 +2,6 @@ namespace SMS_Utility
 {
     using System;
     using System.Drawing;
-    using System.Reflection;
-    using System.Resources;
     using System.Windows.Forms;
 
     /// <summary>
@@ -16,7 +14,6 @@ namespace SMS_Utility
         private Button btnOff;
         private Label lblSent;
         private frmMain MFrm;
-        private ResourceManager rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
 
         public frmLearn(frmMain Mf)
         {
@@ -29,9 +26,7 @@ namespace SMS_Utility
             string strState = (sender == this.btnOn) ? "ON" : "OFF";
             if (!this.MFrm.Mdev_WritetoDO((UInt16)this.nudChannel.Value, strState))
             {
-                string text2 = this.rm.GetString("strNotConnectToDevice");
-                this.MFrm.setlblCmdStatus("error", text2);
-                MessageBox.Show(text2);
+                this.MFrm.ShowNotConnected();
                 return;
             }
             string text = "Channel" + this.nudChannel.Value.ToString("000") + " " + strState;

@@ -1403,6 +1403,13 @@ namespace SMS_Utility
             }
         }
 
+        public void ShowNotConnected()
+        {
+            String strTemp = rm.GetString("strNotConnectToDevice");
+            setlblCmdStatus("error", strTemp);
+            MessageBox.Show(strTemp);
+        }
+
         private void tspExit_Click(object sender, EventArgs e)
         {
             if (CurrentPrjFStream != null)

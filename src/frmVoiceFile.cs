@@ -3,8 +3,6 @@ namespace SMS_Utility
     using System;
     using System.Drawing;
     using System.IO;
-    using System.Reflection;
-    using System.Resources;
     using System.Windows.Forms;
 
     /// <summary>
@@ -21,7 +19,6 @@ namespace SMS_Utility
         private OpenFileDialog ofdVoice;
         private clsModbus MdevCmd = new clsModbus(frmMain.Current_Modbus_Address);
         private frmMain MFrm;
-        private ResourceManager rm = new ResourceManager("SMS_Utility.Properties.Resources", Assembly.GetExecutingAssembly());
 
         public frmVoiceFile(frmMain Mf)
         {
@@ -61,9 +58,7 @@ namespace SMS_Utility
             }
             if (!flag || !this.MFrm.Mdev_WritetoDO(212, "ON"))
             {
-                string text2 = this.rm.GetString("strNotConnectToDevice");
-                this.MFrm.setlblCmdStatus("error", text2);
-                MessageBox.Show(text2);
+                this.MFrm.ShowNotConnected();
                 return;
             }
             string text = "Voice file of channel " + iChannel + " sent: " + bVoice.Length + " bytes";
