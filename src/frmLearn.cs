@@ -24,14 +24,28 @@ namespace SMS_Utility
         private void btnState_Click(object sender, EventArgs e)
         {
             string strState = (sender == this.btnOn) ? "ON" : "OFF";
-            if (!this.MFrm.Mdev_WritetoDO((UInt16)this.nudChannel.Value, strState))
+            UInt16 iChannel = ShownChannel(this.nudChannel);
+            if (!this.MFrm.Mdev_WritetoDO(iChannel, strState))
             {
                 this.MFrm.ShowNotConnected();
                 return;
             }
-            string text = "Channel" + this.nudChannel.Value.ToString("000") + " " + strState;
+            string text = "Channel" + iChannel.ToString("000") + " " + strState;
             this.lblSent.Text = text;
             this.MFrm.setlblCmdStatus("normal", text);
+        }
+
+        /// <summary>
+        /// The channel shown in the box: Mono's Value misses a number typed without Enter.
+        /// </summary>
+        public static UInt16 ShownChannel(NumericUpDown nudChannel)
+        {
+            decimal dChannel;
+            if (Decimal.TryParse(nudChannel.Text, out dChannel))
+            {
+                nudChannel.Value = Math.Max(nudChannel.Minimum, Math.Min(nudChannel.Maximum, dChannel));
+            }
+            return (UInt16)nudChannel.Value;
         }
 
         private void InitializeComponent()

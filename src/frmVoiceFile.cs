@@ -48,7 +48,7 @@ namespace SMS_Utility
                 MessageBox.Show("The voice file is larger than " + iVoiceMax + " bytes.");
                 return;
             }
-            UInt16 iChannel = (UInt16)this.nudChannel.Value;
+            UInt16 iChannel = frmLearn.ShownChannel(this.nudChannel);
             bool flag = WriteRegisters(39998, new byte[] { (byte)(iChannel >> 8), (byte)iChannel, (byte)(bVoice.Length >> 8), (byte)bVoice.Length });
             for (int i = 0; flag && i < bVoice.Length; i += 246)
             {

@@ -60,12 +60,12 @@ namespace SMS_Utility.Tests
             {
                 ui.OnDialog = f =>
                 {
-                    ((NumericUpDown)Ui.Field(f, "nudChannel")).Value = 5;
+                    ((NumericUpDown)Ui.Field(f, "nudChannel")).Controls.OfType<TextBox>().Single().Text = "7";
                     Ui.Click(f, "btnOn");
                 };
                 ui.Connect();
                 ui.Call("Learn_btn_Click");
-                DeviceTests.WaitFor(device, "Channel005 ON");
+                DeviceTests.WaitFor(device, "Channel007 ON");
             }
         }
 
