@@ -42,6 +42,10 @@ namespace SMS_Utility
             InitializeComponent();
             // Mono keeps a read-only column over its cells' own ReadOnly; AfterSelect sets each cell's.
             Value.ReadOnly = false;
+            // Mono keeps the keys with the grid while a cell is edited, so a combo's arrow keys would also move the row;
+            // and it loses the focus when the grid is left while that combo has it
+            dgvParsTable.EditingControlShowing += (s, e) => { if (e.Control is ComboBox) BeginInvoke((MethodInvoker)(() => e.Control.Focus())); };
+            dgvParsTable.Leave += (s, e) => BeginInvoke((MethodInvoker)(() => { if (ActiveControl != null) ActiveControl.Focus(); }));
             tvwSysPars.Nodes[0].Nodes.Add("System", clsPartsInfo.TreeName_SYSTEM);
             tvwSysPars.Nodes[0].Nodes.Add("COM1", clsPartsInfo.TreeName_COM1);
             tvwSysPars.Nodes[0].Nodes.Add("PBook", clsPartsInfo.TreeName_PBOOK);
@@ -772,7 +776,7 @@ namespace SMS_Utility
                             {
                                 dgchkParts = new DataGridViewCheckBoxCell();
                                 dgchkParts.Value = (dgvParsTable[j, i].Value.ToString() == "True") ? true : false;
-                                dgvParsTable[j, i] = dgchkParts;
+                                SetCell(j, i, dgchkParts);
                                 dgchkCount++;
                             }
                         }
@@ -996,7 +1000,7 @@ namespace SMS_Utility
                     dgcobParts = new DataGridViewComboBoxCell();
                     strItem = new List<String>();
                     String strValue = ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 1, RowIndex);
-                    dgvParsTable[ColumnIndex, RowIndex] = dgcobParts;
+                    SetCell(ColumnIndex, RowIndex, dgcobParts);
 
                     if (ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 5, RowIndex) == "pty")
                     {
@@ -1026,7 +1030,22 @@ namespace SMS_Utility
                     }
                     dgcobParts.Items.AddRange(strItem.ToArray());
                     dgcobParts.Value = strValue;
+                    if (dgvParsTable.CurrentCell != dgcobParts)//Mono keeps the replaced cell as the current cell
+                    {
+                        dgvParsTable.CellEnter -= dgvParsTable_CellEnter;
+                        dgvParsTable.CurrentCell = dgcobParts;
+                        dgvParsTable.CellEnter += dgvParsTable_CellEnter;
+                    }
                 }
+            }
+        }
+
+        private void SetCell(int ColumnIndex, int RowIndex, DataGridViewCell cell)
+        {
+            dgvParsTable[ColumnIndex, RowIndex] = cell;
+            if (dgvParsTable.Rows[RowIndex].Cells.Count > dgvParsTable.ColumnCount)//Mono inserts the cell instead of replacing it
+            {
+                dgvParsTable.Rows[RowIndex].Cells.RemoveAt(ColumnIndex + 1);
             }
         }
 
@@ -1051,7 +1070,7 @@ namespace SMS_Utility
 
                 if (strType == "cob")
                 {
-                    dgvParsTable[ColumnIndex, RowIndex] = new DataGridViewTextBoxCell();
+                    SetCell(ColumnIndex, RowIndex, new DataGridViewTextBoxCell());
                     dgvParsTable[ColumnIndex, RowIndex].Value = dgcobParts.Value;
                 }
                 else if (strType == "txt")

@@ -75,6 +75,24 @@ namespace SMS_Utility.Tests
         }
 
         [Fact]
+        public void ComboRowKeepsTheItemChosenInItsEditingControl()
+        {
+            using (Ui ui = new Ui())
+            {
+                DataGridView grid = Select(ui, Node(ui, "COM1"));
+                grid.CurrentCell = grid[1, 4];
+                Assert.True(grid.BeginEdit(true));
+                ((ComboBox)grid.EditingControl).SelectedItem = "9600";
+                grid.EndEdit();
+                Assert.Equal(new object[] { "Baud Rate", "9600", "bps" }, grid.Rows[4].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                Select(ui, Node(ui, "System"));
+                Assert.Equal("9600", Select(ui, Node(ui, "COM1"))[1, 4].Value);
+                ui.Get<clsPartsInfo>("ParsInfo").PartsInfo_To_MAddr();
+                Assert.Equal(6, clsPartsInfo.bSystem[400]);
+            }
+        }
+
+        [Fact]
         public void EditRulesMinimumMaximumLengthAndReadOnlyRows()
         {
             using (Ui ui = new Ui())
