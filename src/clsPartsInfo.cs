@@ -163,7 +163,7 @@ namespace SMS_Utility
         public void ClearPhoneBookData(int iTarget) 
         {
             int i = 0;
-            for (i = 0; i < Column_Number; i++)
+            for (i = 0; i < iPhoneBookLen; i++)
             {
                 strPhoneBook[iTarget, i, 1] = "";
             }

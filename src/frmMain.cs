@@ -220,10 +220,17 @@ namespace SMS_Utility
                 {
                     COMPort.Close();
                 }
+                if (tspConnect.Text == rm.GetString("strlblDisconnect"))
+                {
+                    tspConnect_Click(sender, e); // the port is closed: show it disconnected
+                }
                 COMPort.PortName = tsp_cobCOM.Text;
                 lblCOMNum.Text = COMPort.PortName;
             }
-            catch { }
+            catch (Exception err)
+            {
+                MessageBox.Show(err.Message);
+            }
         }
 
         private void tspDownload_Click(object sender, EventArgs e)
@@ -1126,10 +1133,6 @@ namespace SMS_Utility
 
         private void prjNew_Click(object sender, EventArgs e)
         {
-            if (CurrentPrjFStream != null)
-            {
-                CurrentPrjFStream.Close();
-            }
             ofdOpenPrj.CheckFileExists = false;
             ofdOpenPrj.Filter = "Paramater file(*.prj)|*.prj";
             ofdOpenPrj.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
@@ -1144,10 +1147,12 @@ namespace SMS_Utility
                     DialogResult dialogResult = MessageBox.Show(strTemp2, strTemp, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Cancel) return;
 
+                    if (CurrentPrjFStream != null) CurrentPrjFStream.Close();
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
                 }
                 else
                 {
+                    if (CurrentPrjFStream != null) CurrentPrjFStream.Close();
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.CreateNew);
                 }
                 CurrentPrjName = ofdOpenPrj.FileName.Substring(ofdOpenPrj.FileName.LastIndexOf("\\") + 1);
@@ -1229,10 +1234,6 @@ namespace SMS_Utility
 
         private void prjSaveAs_Click(object sender, EventArgs e)
         {
-            if (CurrentPrjFStream != null)
-            {
-                CurrentPrjFStream.Close();
-            }
             ofdOpenPrj.CheckFileExists = false;
             ofdOpenPrj.Filter = "Paramater file(*.prj)|*.prj";
             ofdOpenPrj.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
@@ -1247,10 +1248,12 @@ namespace SMS_Utility
                     DialogResult dialogResult = MessageBox.Show(strTemp2, strTemp, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Cancel) return;
 
+                    if (CurrentPrjFStream != null) CurrentPrjFStream.Close();
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.Create);
                 }
                 else
                 {
+                    if (CurrentPrjFStream != null) CurrentPrjFStream.Close();
                     CurrentPrjFStream = File.Open(ofdOpenPrj.FileName, FileMode.CreateNew);
                 }
                 CurrentPrjName = ofdOpenPrj.FileName.Substring(ofdOpenPrj.FileName.LastIndexOf("\\") + 1);

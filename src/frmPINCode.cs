@@ -137,6 +137,20 @@ namespace SMS_Utility
                             MessageBox.Show(text7);
                             break;
                         }
+                    case 2:
+                        {
+                            string text10 = this.rm.GetString("strInputPIN").Replace("$ModuleName", "Other");
+                            this.MFrm.setlblCmdStatus("error", text10);
+                            MessageBox.Show(text10);
+                            break;
+                        }
+                    case 3:
+                        {
+                            string text11 = "The SIM card has been deactivated and needs a PUK code to unlock it.";
+                            this.MFrm.setlblCmdStatus("error", text11);
+                            MessageBox.Show(text11);
+                            break;
+                        }
                     case -1:
                         {
                             string text8 = this.rm.GetString("strNotConnectToDevice");
@@ -198,12 +212,10 @@ namespace SMS_Utility
                         this.iPINErrorCode = 0;
                         return this.iPINErrorCode;
                     }
-                    // Any other code from module 5 becomes -1, which Shown reports as "not
-                    // connected".
-                    this.iPINErrorCode = -1;
+                    // Any other code from module 5 is kept; Shown reports it as not supported.
                     return this.iPINErrorCode;
                 }
-                // For other modules only codes 2 and 3 are kept; everything else becomes -1.
+                // For other modules codes 2 and 3 also fill the counters; the read failing gives -1.
                 if (this.iPINErrorCode == 2)
                 {
                     this.grpPIN.Location = new Point(3, 4);
@@ -216,10 +228,6 @@ namespace SMS_Utility
                     // Code 3 hides the group but still stores the PUK counter in its text box.
                     this.grpPIN.Visible = false;
                     this.txtPUKRemain.Text = this.iPUKRemainTms.ToString();
-                }
-                else
-                {
-                    this.iPINErrorCode = -1;
                 }
             }
             return this.iPINErrorCode;

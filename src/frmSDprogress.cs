@@ -38,23 +38,27 @@ namespace SMS_Utility
                     // 100 passes of 1800 ms give 180,000 ms, about three minutes; the timing is
                     // fixed and does not follow the write itself.
                     Thread.Sleep(1800);
-                    if (!SdProgressBar.IsHandleCreated)
-                    {
-                        return; // closed before the end: no window is left to update
-                    }
 
                     // Controls must be changed on the UI thread; Invoke waits, so the captured
-                    // iValue still holds this pass's value.
-                    SdProgressBar.Invoke(new MethodInvoker(delegate
+                    // iValue still holds this pass's value. Once the form is closed Invoke throws:
+                    // no window is left to update.
+                    try
                     {
-                        // Perform the increment on the progress bar.
-                        SdProgressBar.PerformStep();
-
-                        if (iValue == 100)
+                        SdProgressBar.Invoke(new MethodInvoker(delegate
                         {
-                            Sublabel.Text = "Write to SD card complete";
-                        }
-                    }));
+                            // Perform the increment on the progress bar.
+                            SdProgressBar.PerformStep();
+
+                            if (iValue == 100)
+                            {
+                                Sublabel.Text = "Write to SD card complete";
+                            }
+                        }));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        return;
+                    }
                 }
             });
 

@@ -204,6 +204,22 @@ namespace SMS_Utility.Tests
             }
         }
 
+        [Theory]
+        [InlineData(0, "Other is booting, please wait.")]
+        [InlineData(1, "Other: the SIM card is ready.")]
+        [InlineData(2, "Other: please enter the PIN code.")]
+        [InlineData(3, "The SIM card has been deactivated and needs a PUK code to unlock it.")]
+        public void PinStatusMenuOnOtherModulesReportsEachCode(int code, string message)
+        {
+            using (new Device("--type 4 --pin " + code))
+            using (Ui ui = new Ui())
+            {
+                ui.Connect();
+                ui.Call("tsm_PINPUK_Click");
+                Assert.Equal(new[] { "Connected to the device.", message }, ui.Messages);
+            }
+        }
+
         [Fact]
         public void ModbusErrorPathsLeaveNonZeroErrcode()
         {

@@ -123,6 +123,7 @@ namespace SMS_Utility.Tests
                 Assert.Equal("Night", pbook.Nodes[1].Text);
                 Assert.StartsWith("group", Edit(ui, 0, ""));
                 Assert.Equal("Night"+"x", Edit(ui, 0, "Nightx"));
+                Edit(ui, 12, "0912");
 
                 DataGridView grid = Select(ui, Node(ui, "Channel004"));
                 Assert.Equal(new object[] { "All Groups", "group0", "Nightx" }, grid.Rows.Cast<DataGridViewRow>().Skip(6).Select(r => r.Cells[0].Value));
@@ -135,6 +136,7 @@ namespace SMS_Utility.Tests
                 Group(ui, pbook.Nodes[0], "tsmiDelGroup");
                 grid = Select(ui, Node(ui, "Channel004"));
                 Assert.Equal(new object[] { "All Groups", "Nightx" }, grid.Rows.Cast<DataGridViewRow>().Skip(6).Select(r => r.Cells[0].Value));
+                Assert.Equal(new[] { "0912", "" }, new[] { 0, 1 }.Select(g => ui.Get<clsPartsInfo>("ParsInfo").GetGridData(clsPartsInfo.TreeName_PBOOK, g, 1, 12)));
 
                 for (int i = 1; i < 16; i++) Group(ui, pbook, "tsmiAddGroup");
                 pbook.EnsureVisible();
