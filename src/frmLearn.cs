@@ -30,9 +30,9 @@ namespace SMS_Utility
                 this.MFrm.ShowNotConnected();
                 return;
             }
-            string text = "Channel" + iChannel.ToString("000") + " " + strState;
-            this.lblSent.Text = text;
-            this.MFrm.setlblCmdStatus("normal", text);
+            string strTemp = "Channel" + iChannel.ToString("000") + " " + strState;
+            this.lblSent.Text = strTemp;
+            this.MFrm.setlblCmdStatus("normal", strTemp);
         }
 
         /// <summary>

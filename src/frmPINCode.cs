@@ -46,8 +46,8 @@ namespace SMS_Utility
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(Mf.strLanguage);
             this.InitializeComponent();
             this.MFrm = Mf;
-            // Overrides the size applied from resources; 0x144 is 324, giving 330 x 324.
-            base.Size = new Size(330, 0x144);
+            // Overrides the size applied from resources.
+            base.Size = new Size(330, 324);
         }
 
         private void frmPINCode_FormClosed(object sender, FormClosedEventArgs e)
@@ -62,24 +62,22 @@ namespace SMS_Utility
 
         private void frmPINCode_Shown(object sender, EventArgs e)
         {
-            int num = this.GetPINStatus();
+            int iPINStatus = this.GetPINStatus();
             // The status codes mean different things per module type; for example, 1 is "enter
             // PIN" on module 5 but "ready" on others.
             if (frmMain.ModuleName == 5)
             {
-                switch (num)
+                switch (iPINStatus)
                 {
                     // SIM ready: the form closes without showing anything.
                     case 0:
                         {
-                            string text = this.rm.GetString("strPINReady").Replace("$ModuleName", "G-451x Series");
                             this.Close();
                             this.Hide();
                             return;
                         }
                     case 1:
                         {
-                            string text3 = this.rm.GetString("strInputPIN").Replace("$ModuleName", "G-451x Series");
                             this.Status_Message.Text = "SIM Card is locked";
                             this.Prompt_messag.Text = "Please enter the PIN code in the system parameters.";
                             return;
@@ -103,67 +101,67 @@ namespace SMS_Utility
 
                     case -1:
                         {
-                            string text2 = this.rm.GetString("strNotConnectToDevice");
-                            this.MFrm.setlblCmdStatus("error", text2);
-                            MessageBox.Show(text2);
+                            string strTemp = this.rm.GetString("strNotConnectToDevice");
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                             this.Close();
                             return;
                         }
                 }
-                if (num > 4)
+                if (iPINStatus > 4)
                 {
-                    string text4 = this.rm.GetString("strPINnotSupported");
-                    this.MFrm.setlblCmdStatus("error", text4);
-                    MessageBox.Show(text4);
+                    string strTemp = this.rm.GetString("strPINnotSupported");
+                    this.MFrm.setlblCmdStatus("error", strTemp);
+                    MessageBox.Show(strTemp);
                 }
             }
             else
             {
                 // Every branch here ends in Close below, so the form is never left visible for
                 // non-5 modules.
-                switch (num)
+                switch (iPINStatus)
                 {
                     case 0:
                         {
-                            string text6 = this.rm.GetString("strDeviceBooting").Replace("$ModuleName", "Other");
-                            this.MFrm.setlblCmdStatus("error", text6);
-                            MessageBox.Show(text6);
+                            string strTemp = this.rm.GetString("strDeviceBooting").Replace("$ModuleName", "Other");
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                             break;
                         }
                     case 1:
                         {
-                            string text7 = this.rm.GetString("strPINReady").Replace("$ModuleName", "Other");
-                            this.MFrm.setlblCmdStatus("error", text7);
-                            MessageBox.Show(text7);
+                            string strTemp = this.rm.GetString("strPINReady").Replace("$ModuleName", "Other");
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                             break;
                         }
                     case 2:
                         {
-                            string text10 = this.rm.GetString("strInputPIN").Replace("$ModuleName", "Other");
-                            this.MFrm.setlblCmdStatus("error", text10);
-                            MessageBox.Show(text10);
+                            string strTemp = this.rm.GetString("strInputPIN").Replace("$ModuleName", "Other");
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                             break;
                         }
                     case 3:
                         {
-                            string text11 = "The SIM card has been deactivated and needs a PUK code to unlock it.";
-                            this.MFrm.setlblCmdStatus("error", text11);
-                            MessageBox.Show(text11);
+                            string strTemp = "The SIM card has been deactivated and needs a PUK code to unlock it.";
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                             break;
                         }
                     case -1:
                         {
-                            string text8 = this.rm.GetString("strNotConnectToDevice");
-                            this.MFrm.setlblCmdStatus("error", text8);
-                            MessageBox.Show(text8);
+                            string strTemp = this.rm.GetString("strNotConnectToDevice");
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                             break;
                         }
                     default:
-                        if (num > 3)
+                        if (iPINStatus > 3)
                         {
-                            string text9 = this.rm.GetString("strPINnotSupported");
-                            this.MFrm.setlblCmdStatus("error", text9);
-                            MessageBox.Show(text9);
+                            string strTemp = this.rm.GetString("strPINnotSupported");
+                            this.MFrm.setlblCmdStatus("error", strTemp);
+                            MessageBox.Show(strTemp);
                         }
                         break;
                 }
@@ -177,8 +175,7 @@ namespace SMS_Utility
         /// </summary>
         public int GetPINStatus()
         {
-            bool flag = false;
-            flag = this.MdevCmd.Mdev_GetPINStatus(out this.iPINErrorCode, out this.iPINRemainTms, out this.iPUKRemainTms);
+            bool flag = this.MdevCmd.Mdev_GetPINStatus(out this.iPINErrorCode, out this.iPINRemainTms, out this.iPUKRemainTms);
             if (flag)
             {
                 if (frmMain.ModuleName == 5)
@@ -209,7 +206,6 @@ namespace SMS_Utility
                     }
                     if (this.iPINErrorCode == 0)
                     {
-                        this.iPINErrorCode = 0;
                         return this.iPINErrorCode;
                     }
                     // Any other code from module 5 is kept; Shown reports it as not supported.

@@ -37,13 +37,13 @@ namespace SMS_Utility
         {
             bool flag = false;
             byte bMAddr = 1;
-            string text = "";
+            string strTemp = "";
             string strVer;
-            bool flag2 = false;
+            bool bRet = false;
             this.btnVersionRead.Enabled = false;
             this.lblFirmwareVer.Text = "";
-            text = this.rm.GetString("strReading");
-            this.MFrm.setlblCmdStatus("normal", text);
+            strTemp = this.rm.GetString("strReading");
+            this.MFrm.setlblCmdStatus("normal", strTemp);
             // Lets the status text repaint before the blocking Modbus calls below, which run on
             // the UI thread.
             Application.DoEvents();
@@ -59,8 +59,8 @@ namespace SMS_Utility
             if (!flag)
             {
                 base.Cursor = Cursors.Default;
-                text = this.rm.GetString("strNotConnectToDevice");
-                MessageBox.Show(text);
+                strTemp = this.rm.GetString("strNotConnectToDevice");
+                MessageBox.Show(strTemp);
                 this.MFrm.tspMainProgress.Visible = false;
                 this.MFrm.tsplblCmdStatus.Text = "";
                 base.Close();
@@ -68,17 +68,17 @@ namespace SMS_Utility
             else
             {
                 Thread.Sleep(100);
-                flag2 = this.MdevCmd.Mdev_GetFirmwareVer(out strVer);
-                if (flag2)
+                bRet = this.MdevCmd.Mdev_GetFirmwareVer(out strVer);
+                if (bRet)
                 {
-                    text = this.rm.GetString("strReadVerSuccess");
-                    this.MFrm.setlblCmdStatus("normal", text);
+                    strTemp = this.rm.GetString("strReadVerSuccess");
+                    this.MFrm.setlblCmdStatus("normal", strTemp);
                     this.lblFirmwareVer.ForeColor = Color.Black;
                 }
                 else
                 {
-                    text = this.rm.GetString("strReadVerFail");
-                    this.MFrm.setlblCmdStatus("error", text);
+                    strTemp = this.rm.GetString("strReadVerFail");
+                    this.MFrm.setlblCmdStatus("error", strTemp);
                     this.lblFirmwareVer.ForeColor = Color.Red;
                     // On a failed read, this placeholder is shown in red instead of a version
                     // string.

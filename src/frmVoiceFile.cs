@@ -61,9 +61,9 @@ namespace SMS_Utility
                 this.MFrm.ShowNotConnected();
                 return;
             }
-            string text = "Voice file of channel " + iChannel + " sent: " + bVoice.Length + " bytes";
-            this.MFrm.setlblCmdStatus("normal", text);
-            MessageBox.Show(text);
+            string strTemp = "Voice file of channel " + iChannel + " sent: " + bVoice.Length + " bytes";
+            this.MFrm.setlblCmdStatus("normal", strTemp);
+            MessageBox.Show(strTemp);
         }
 
         private bool WriteRegisters(UInt16 staddr, byte[] bData)
