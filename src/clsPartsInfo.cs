@@ -238,8 +238,7 @@ namespace SMS_Utility
             strSystem[5, 1] = (bSystem[509] == 1) ? "Enable" : "Disable";
 
             strCOM1[4, 1] = ByteToBaudrate(bSystem[400]);
-            string[] strConvert = new string[3];
-            strConvert = DatabitToByte(bSystem[401]);
+            string[] strConvert = ByteToDatabit(bSystem[401]);
             strCOM1[1, 1] = strConvert[0];
             strCOM1[2, 1] = strConvert[1];
             strCOM1[3, 1] = strConvert[2];
@@ -414,67 +413,66 @@ namespace SMS_Utility
             Clear_ModbusArray();
             bSystem[399] = byte.Parse(strSystem[1,1]);
             Console.WriteLine("----Module Address----");
-            Console.WriteLine((int)bSystem[399]);
-            string tempType = "";
-            tempType = strSystem[2,1];
-            bSystem[407] = (byte)((tempType == "Enable")? (1) : (0));
-            tempType = strSystem[3, 1];
-            bSystem[417] = (byte)((tempType == "Level Trigger") ? (0) : (1));
-            tempType = strSystem[4, 1];
-            System.Text.Encoding.ASCII.GetBytes(tempType, 0, tempType.Length, bSystem, 360);
-            tempType = strSystem[5, 1];
-            bSystem[509] = (byte)((tempType == "Enable") ? (1) : (0));
+            Console.WriteLine(bSystem[399]);
+            string strValue = strSystem[2,1];
+            bSystem[407] = (byte)((strValue == "Enable")? (1) : (0));
+            strValue = strSystem[3, 1];
+            bSystem[417] = (byte)((strValue == "Level Trigger") ? (0) : (1));
+            strValue = strSystem[4, 1];
+            System.Text.Encoding.ASCII.GetBytes(strValue, 0, strValue.Length, bSystem, 360);
+            strValue = strSystem[5, 1];
+            bSystem[509] = (byte)((strValue == "Enable") ? (1) : (0));
 
-            tempType = strCOM1[4, 1];
-            bSystem[400] = BaudrateToByte(tempType);
-            tempType = strCOM1[3, 1] + "," + strCOM1[1, 1] + "," +strCOM1[2,1];
-            bSystem[401] = DatabitToByte(tempType);
-            int bGroupIndex = 0;
-            int bGroupOffset = 0;
+            strValue = strCOM1[4, 1];
+            bSystem[400] = BaudrateToByte(strValue);
+            strValue = strCOM1[3, 1] + "," + strCOM1[1, 1] + "," +strCOM1[2,1];
+            bSystem[401] = DatabitToByte(strValue);
+            int iPhoneGroup = 0;
+            int iGroupOffset = 0;
             int i = 0;
             int j = 0;
             for (i = 0; i < iPhoneGroup_Max; i++)
             {
                 for (j = 0; j < iPhoneBookLen; j++)
                 {
-                    tempType = strPhoneBook[i, j, 1];
-                    bGroupIndex = i/8;
-                    bGroupOffset = i%8;
+                    strValue = strPhoneBook[i, j, 1];
+                    iPhoneGroup = i/8;
+                    iGroupOffset = i%8;
                     if (j == 0) // PhoneGroup name
                     {
-                        System.Text.Encoding.Unicode.GetBytes(tempType, 0, tempType.Length, bPhoneBook, (int)bGroupIndex * 4096 + (bGroupOffset * 17 + j) * 20);
+                        System.Text.Encoding.Unicode.GetBytes(strValue, 0, strValue.Length, bPhoneBook, iPhoneGroup * 4096 + (iGroupOffset * 17 + j) * 20);
                     }
                     else
                     {
-                        System.Text.Encoding.ASCII.GetBytes(tempType, 0, tempType.Length, bPhoneBook, (int)bGroupIndex * 4096 + (bGroupOffset * 17 + j) * 20);
+                        System.Text.Encoding.ASCII.GetBytes(strValue, 0, strValue.Length, bPhoneBook, iPhoneGroup * 4096 + (iGroupOffset * 17 + j) * 20);
                     }
                 }
             }
             //*********Alarm Msg***********
-            int bChannelGroup_no = 0;
-            int bGroupOffset_msg = 0;
-            int bOffsets = 0;
+            int iChannelGroup_no = 0;
+            int iGroupOffset_msg = 0;
+            int iOffsets = 0;
             int bit_shift = 0;
             int iAlarmMsgLength = 108;
             for (i = 0; i < iAlarmChannel_Max; i++)
             {
-                tempType = strAlarmMessage[i, 1, 1];
-                bChannelGroup_no = i/16;
-                bGroupOffset_msg = i%16;
-                System.Text.Encoding.Unicode.GetBytes(tempType, 0, tempType.Length, bAlarmMessage, (int)bChannelGroup_no * 4096 + bGroupOffset_msg * 2 * iAlarmMsgLength);
-                tempType = strAlarmMessage[i, 2, 1];
-                bChannelGroup_no = i/16;
-                System.Text.Encoding.Unicode.GetBytes(tempType, 0, tempType.Length, bAlarmMessage, (int)bChannelGroup_no * 4096 + (bGroupOffset_msg * 2 + 1) * iAlarmMsgLength);
+                strValue = strAlarmMessage[i, 1, 1];
+                iChannelGroup_no = i/16;
+                iGroupOffset_msg = i%16;
+                System.Text.Encoding.Unicode.GetBytes(strValue, 0, strValue.Length, bAlarmMessage, iChannelGroup_no * 4096 + iGroupOffset_msg * 2 * iAlarmMsgLength);
+                strValue = strAlarmMessage[i, 2, 1];
+                iChannelGroup_no = i/16;
+                System.Text.Encoding.Unicode.GetBytes(strValue, 0, strValue.Length, bAlarmMessage, iChannelGroup_no * 4096 + (iGroupOffset_msg * 2 + 1) * iAlarmMsgLength);
                 //********** Bit Setting ***********
-                bGroupOffset_msg = i / 16; 
+                iGroupOffset_msg = i / 16; 
                 bit_shift = 1 - ((i & 15) >> 3);
-                bOffsets = i % 8 ;
-                tempType = strAlarmMessage[i, 3, 1];
-                bSystem[(128 + bGroupOffset_msg) * 2 + bit_shift] |= (byte)((tempType == "Enable") ? (1<<bOffsets) : (0));
+                iOffsets = i % 8 ;
+                strValue = strAlarmMessage[i, 3, 1];
+                bSystem[(128 + iGroupOffset_msg) * 2 + bit_shift] |= (byte)((strValue == "Enable") ? (1<<iOffsets) : (0));
 
 
-                tempType = strAlarmMessage[i, 4, 1];
-                bSystem[(136 + bGroupOffset_msg) * 2 + bit_shift] |= (byte)((tempType == "Enable") ? (1 << bOffsets) : (0));
+                strValue = strAlarmMessage[i, 4, 1];
+                bSystem[(136 + iGroupOffset_msg) * 2 + bit_shift] |= (byte)((strValue == "Enable") ? (1 << iOffsets) : (0));
 
                 //------------ SMS Alarm Group -------------------
                 if (i == (iAlarmChannel_Max - 1))
@@ -491,10 +489,10 @@ namespace SMS_Utility
                 int iStart = pGroupInAlarmMsg_row + 1;
                     for (j = 0; j < iPhoneGroup_Max; j++)
                     {
-                        tempType = strAlarmMessage[i, j + iStart, 1];
-                        bGroupOffset_msg = 1 - j/ 8;
-                        bOffsets = j % 8;
-                        bSystem[i * 2 + bGroupOffset_msg] |= (byte)((tempType == "True") ? (1 << bOffsets) : (0));
+                        strValue = strAlarmMessage[i, j + iStart, 1];
+                        iGroupOffset_msg = 1 - j/ 8;
+                        iOffsets = j % 8;
+                        bSystem[i * 2 + iGroupOffset_msg] |= (byte)((strValue == "True") ? (1 << iOffsets) : (0));
                     }
                 }
 
@@ -604,7 +602,7 @@ namespace SMS_Utility
             }
             return bData;
         }
-        private string[] DatabitToByte(byte bData)
+        private string[] ByteToDatabit(byte bData)
         {
             string[] strSplit = new string[3];
             byte b1 = (byte)(bData & 0X03);
