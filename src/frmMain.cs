@@ -24,7 +24,7 @@ namespace SMS_Utility
 
         private DataGridViewCheckBoxCell dgchkParts = new DataGridViewCheckBoxCell();
         private int dgvTableColumnIndex = -1;
-        private int dTableRowIndex = -1;
+        private int dgvTableRowIndex = -1;
         private DataGridViewComboBoxCell dgcobParts = new DataGridViewComboBoxCell();
         private List<String> strItem = new List<String>();
 
@@ -242,9 +242,9 @@ namespace SMS_Utility
             String strTemp2;
             FormLog formLog = new FormLog(this);
             frmSDprogress frmSD = new frmSDprogress(this);
-            if (dgvTableColumnIndex >= 0 && dTableRowIndex >= 0)
+            if (dgvTableColumnIndex >= 0 && dgvTableRowIndex >= 0)
             {
-                EndCellEdit(dgvTableColumnIndex, dTableRowIndex);
+                EndCellEdit(dgvTableColumnIndex, dgvTableRowIndex);
             }
             if (!COMPort.IsOpen || Current_Modbus_Address != 1)
             {
@@ -434,14 +434,14 @@ namespace SMS_Utility
                     for (i = 0; i < clsPartsInfo.iAlarmChannel_Max; i++)
                     {
                         //channel setting = 0
-                        if (i == clsPartsInfo.iAlarmChannel_Max - 1)//channel_32
+                        if (i == clsPartsInfo.iAlarmChannel_Max - 1)//last channel
                         {
-                            clsPartsInfo.bSystem[418] = 0x00;//i = 32 , uiChannel_menuCfgchl 
+                            clsPartsInfo.bSystem[418] = 0x00;//i = 127, uiChannel_menuCfgchl 
                             clsPartsInfo.bSystem[419] = 0x00;
                         }
                         else
                         {
-                            clsPartsInfo.bSystem[(256 + i) * 2] = 0x00;//i = 0~31
+                            clsPartsInfo.bSystem[(256 + i) * 2] = 0x00;//i = 0~126
                             clsPartsInfo.bSystem[(256 + i) * 2 + 1] = 0x00;
                         }
                     }
@@ -602,7 +602,7 @@ namespace SMS_Utility
 
             Console.WriteLine("== Group phone ==");
             tmpMdevData.maddr = GetMdevAddress();
-            Console.WriteLine((int)tmpMdevData.maddr);
+            Console.WriteLine(tmpMdevData.maddr);
             tmpMdevData.fcode = 3;
             for (int i = 0; i < 2; i++)
             {
@@ -804,7 +804,7 @@ namespace SMS_Utility
                 }
                 if (tvwSysPars.SelectedNode.Level == 1 && tvwSysPars.SelectedNode.Name == "PBook")//Phone Book Group
                 {
-                    if (tvwSysPars.SelectedNode.Nodes.Count < 16)
+                    if (tvwSysPars.SelectedNode.Nodes.Count < clsPartsInfo.iPhoneGroup_Max)
                     {
                         cmeuGroup.Items[0].Enabled = true;
                     }
@@ -817,7 +817,7 @@ namespace SMS_Utility
                 }
                 else if (tvwSysPars.SelectedNode.Level == 2 && tvwSysPars.SelectedNode.Parent.Name == "PBook")
                 {
-                    if (tvwSysPars.SelectedNode.Parent.Nodes.Count < 16)
+                    if (tvwSysPars.SelectedNode.Parent.Nodes.Count < clsPartsInfo.iPhoneGroup_Max)
                     {
                         cmeuGroup.Items[0].Enabled = true;
                     }
@@ -908,7 +908,7 @@ namespace SMS_Utility
             iPbookGroupLen = node.Nodes.Count;
             if (item.Name == "tsmiAddGroup")
             {//add group
-                if (iPbookGroupLen < 16)
+                if (iPbookGroupLen < clsPartsInfo.iPhoneGroup_Max)
                 {
                     strGroupName = getDeafaultGroupName();
                     defaultContexofGroup(strGroupName, iPbookGroupLen);
@@ -981,7 +981,7 @@ namespace SMS_Utility
         private void dgvParsTable_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
             dgvTableColumnIndex = e.ColumnIndex;
-            dTableRowIndex = e.RowIndex;
+            dgvTableRowIndex = e.RowIndex;
             StartCellEdit(e.ColumnIndex, e.RowIndex);
         }
 
@@ -992,7 +992,7 @@ namespace SMS_Utility
             {
                 if (ParsInfo.GetGridData(SelectedNode_Type, SelectedNode_Index, 3, RowIndex) == "0")
                 {
-                    if (SelectedNode_Index > 13 && SelectedNode_Index < 128)//Read Only for SDCardNoExist, SimPINDisable-4, SimPINDisable-5
+                    if (SelectedNode_Index > 13 && SelectedNode_Index < clsPartsInfo.iAlarmChannel_Max)//Read Only for SDCardNoExist, SimPINDisable-4, SimPINDisable-5
                     {
                         MessageBox.Show("Read Only,Please make sure the SD card is inserted.");
                     }
