@@ -101,9 +101,7 @@ namespace SMS_Utility
 
                     case -1:
                         {
-                            string strTemp = this.rm.GetString("strNotConnectToDevice");
-                            this.MFrm.setlblCmdStatus("error", strTemp);
-                            MessageBox.Show(strTemp);
+                            this.MFrm.ShowNotConnected();
                             this.Close();
                             return;
                         }
@@ -151,9 +149,7 @@ namespace SMS_Utility
                         }
                     case -1:
                         {
-                            string strTemp = this.rm.GetString("strNotConnectToDevice");
-                            this.MFrm.setlblCmdStatus("error", strTemp);
-                            MessageBox.Show(strTemp);
+                            this.MFrm.ShowNotConnected();
                             break;
                         }
                     default:
